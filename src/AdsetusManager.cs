@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class AdsetusManager : MonoBehaviour
+{
+    void Start() {
+        
+    }
+}

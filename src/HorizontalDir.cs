@@ -1,0 +1,4 @@
+public enum HorizontalDir
+{
+    None, Left, Right
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// Interface for Interface
+/// </summary>
+public interface IFace
+{
+    void ShowCount();
+
+}

@@ -1,0 +1,4 @@
+public enum VerticalDir
+{
+    None, Up, Down
+}
