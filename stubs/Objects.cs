@@ -32,7 +32,7 @@ namespace UnityEngine
         /// </summary>
         public static Object[] FindObjectsOfType(Type type)
         {
-            var found = Engine.Active().SelectMany(g => g.components).Where(type.IsInstanceOfType).ToArray();
+            var found = Engine.Components<Component>().Where(type.IsInstanceOfType).ToArray();
             var array = Array.CreateInstance(type, found.Length);
             Array.Copy(found, array, found.Length);
             return (Object[])array;

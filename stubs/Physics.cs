@@ -97,7 +97,7 @@ namespace UnityEngine
         /// </summary>
         internal static void Simulate()
         {
-            var colliders = Engine.Active().SelectMany(g => g.components).OfType<Collider>().Where(c => c.enabled).ToList();
+            var colliders = Engine.Components<Collider>().Where(c => c.enabled).ToList();
             var now = new HashSet<(Collider, Collider)>();
             for (var i = 0; i < colliders.Count; i++)
             {
@@ -139,16 +139,17 @@ namespace UnityEngine
         static void Tell(Collider self, Collider other, string phase)
         {
             var trigger = self.isTrigger || other.isTrigger;
-            var normal = (self.Center - other.ClosestPoint(self.Center)).normalized;
-            object argument = trigger ? other : new Collision
-            {
-                collider = other,
-                contacts = new[] { new ContactPoint { normal = normal.magnitude == 0 ? (self.Center - other.Center).normalized : normal } }
-            };
+            object argument = trigger ? other : new Collision { collider = other, contacts = new[] { new ContactPoint { normal = Normal(self, other) } } };
             foreach (var behaviour in self.gameObject.components.OfType<MonoBehaviour>().ToList())
             {
                 Engine.Send(behaviour, (trigger ? "OnTrigger" : "OnCollision") + phase, argument);
             }
+        }
+
+        static Vector3 Normal(Collider self, Collider other)
+        {
+            var normal = (self.Center - other.ClosestPoint(self.Center)).normalized;
+            return normal.magnitude == 0 ? (self.Center - other.Center).normalized : normal;
         }
 
         public static bool Raycast(Ray ray, out RaycastHit hitInfo) => Raycast(ray.origin, ray.direction, out hitInfo, float.MaxValue);
@@ -160,7 +161,7 @@ namespace UnityEngine
         {
             var ray = new Ray(origin, direction);
             hitInfo = default;
-            foreach (var collider in Engine.Active().SelectMany(g => g.components).OfType<Collider>())
+            foreach (var collider in Engine.Components<Collider>())
             {
                 if (collider.enabled && !collider.isTrigger && Vector3.Distance(collider.ClosestPoint(origin), origin) > 1e-4f
                     && collider.Hit(ray) is float t && t <= maxDistance && (hitInfo.collider == null || t < hitInfo.distance))
