@@ -82,7 +82,7 @@ public class Pony : Animal
             _agent.speed = 1;
 
 
-            _dog.animals.Remove(this);
+            if (_dog) _dog.animals.Remove(this);
             _dog = null;
             inFarm = true;
 

@@ -73,6 +73,9 @@ public class PonyTests
         Run("wait 7");
         Assert.Equal("Pony: 6", Text("counter"));
         Assert.Empty(_dog.animals);
+        _ponies.First(p => !p._dog && p.transform.position.z >= 11).transform.position = new Vector3(15, 0, 10);
+        Run("wait 0.1");
+        Assert.Equal("Pony: 7", Text("counter"));
         Assert.All(_ponies.Where(p => p._dog == null && p.transform.position.z < 11),
             p => Assert.True(Vector3.Distance(p.transform.position, p.farm.position) < 6));
     }
