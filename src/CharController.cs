@@ -123,8 +123,8 @@ public class CharController : MonoBehaviour {
 
     public void Pause()
     {
-        _pausePanel.SetActive(!_pausePanel.gameObject.activeSelf);
-        if (_pausePanel.gameObject.activeSelf)
+        _pausePanel.SetActive(!_pausePanel.activeSelf);
+        if (_pausePanel.activeSelf)
             Time.timeScale = 0;
         else
             Time.timeScale = 1;

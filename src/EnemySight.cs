@@ -27,14 +27,14 @@ public class EnemySight : MonoBehaviour {
         if (other.gameObject.CompareTag("Player"))
         {
             playerInSight = false;
-            Vector3 direction = (_dinoCon._player.position - (_dinoCon._transform.position + _dinoCon._transform.transform.up * _dinoCon._agent.height));
+            Vector3 direction = (_dinoCon._player.position - (_dinoCon._transform.position + _dinoCon._transform.up * _dinoCon._agent.height));
 
             float angle = Vector3.Angle(direction, _dinoCon._transform.forward);
             RaycastHit hit;
             if (angle < 0.5f * viewAngle)
             {
 
-                if (Physics.Raycast(_dinoCon._transform.position + _dinoCon._transform.transform.up * _dinoCon._agent.height,
+                if (Physics.Raycast(_dinoCon._transform.position + _dinoCon._transform.up * _dinoCon._agent.height,
                     direction.normalized * sphereCollider.radius, out hit, sphereCollider.radius))
                 {
                     
