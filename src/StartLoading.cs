@@ -74,12 +74,8 @@ public class StartLoading : MonoBehaviour
         yield return new WaitForSeconds(3);
         while (backGround.color.a > 0.01f)
         {
-            var bgColor = backGround.color;
-            var lColor = loadingText.color;
-            bgColor -= new Color(0f, 0f, 0f, 0.01f);
-            lColor -= new Color(0f, 0f, 0f, 0.01f);
-            backGround.color = bgColor;
-            loadingText.color = lColor;
+            backGround.color -= new Color(0f, 0f, 0f, 0.01f);
+            loadingText.color -= new Color(0f, 0f, 0f, 0.01f);
            
             yield return null;
         }
