@@ -55,8 +55,8 @@ public class GlobalController : MonoBehaviourSingletone<GlobalController> {
         }
 		
         
-		var CursorPosition = Camera.main.ScreenToWorldPoint(Input.mousePosition);
-        if(CursorPosition.x > 0 && CursorPosition.x < 30 && CursorPosition.z > 0 && CursorPosition.z < 30)
+		var cursorPosition = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+        if(cursorPosition.x > 0 && cursorPosition.x < 30 && cursorPosition.z > 0 && cursorPosition.z < 30)
         {
             if (Input.mousePosition.x < 10)
                 _camera.Translate(-Vector3.right * Time.deltaTime * 8);
