@@ -44,7 +44,7 @@ public class Bonus : MonoBehaviour
             yield return null;
         }
 
-        cachedTransform.position = new Vector3(UnityEngine.Random.Range(10, 20), 0.01f, UnityEngine.Random.Range(10, 20));
+        cachedTransform.position = new Vector3(Random.Range(10, 20), 0.01f, Random.Range(10, 20));
         sprite.enabled = true;
         _collider.enabled = true;
         StartCoroutine(BonusDisabler());
